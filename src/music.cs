@@ -4,12 +4,11 @@ public class music : MonoBehaviour {
 	public AudioSource begin;
 	// Use this for initialization
 	void Start () {
-	
+		begin.Play();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		// Runs every frame, so the source restarts from the beginning each frame.
-		begin.Play();
+	
 	}
 }
