@@ -119,7 +119,7 @@ public class GameTests
 	[Fact]
 	public void ScoreCountsAndCubesSpawnAfterTwoSeconds()
 	{
-		var dot = Play();
+		Play();
 		var counter = WallsAway();
 		Tap(aside);
 		Frames(60);
