@@ -37,7 +37,7 @@ public class move : MonoBehaviour
 		if(gameOver==false)
 		{
 		// Fixed step per frame, not scaled by Time.deltaTime, so speed depends on frame rate.
-		transform.Translate(Vector2.right*(float).3f);
+		transform.Translate(Vector2.right*.3f);
 		
 		//Touch Input
 		if(Input.touches.Length<=0){
@@ -158,9 +158,9 @@ public class move : MonoBehaviour
 			curLine.transform.localScale = curLine.transform.localScale + new Vector3(0,0.6f,0);
 			
 			if(left)
-				curLine.transform.Translate(Vector2.up*(float).15f);
+				curLine.transform.Translate(Vector2.up*.15f);
 			else if(left==false)
-				curLine.transform.Translate(Vector2.up*(float)-.15f);
+				curLine.transform.Translate(Vector2.up*-.15f);
 		}
 		//Camera
 		
