@@ -78,9 +78,8 @@ public class gameOver : MonoBehaviour {
 			if(transform.position.x<=1&&transform.position.x>0){
 				transform.Translate(Vector3.right*-.02f);
 			}else{
-				float a = 0;
 				Vector3 tempPosition = transform.position;
-				tempPosition.x = a;
+				tempPosition.x = 0;
 				transform.position = tempPosition;
 				
 				// Best score is saved only when higher than the stored value.
