@@ -164,10 +164,10 @@ public class move : MonoBehaviour
 		}
 		//Camera
 		
-			Vector3 tempo = cam.transform.position;
+			Vector3 tempPosition = cam.transform.position;
 			// Camera follows the dot vertically only; x and z stay as set in the scene.
-			tempo.y = transform.position.y;
-			cam.transform.position = tempo;
+			tempPosition.y = transform.position.y;
+			cam.transform.position = tempPosition;
 		
 		}else
 			transform.Translate(Vector2.right*0);
